@@ -17,11 +17,6 @@ namespace Calranex.Utility {
             InitializeComponent();
 
             // Add any initialization after the InitializeComponent() call.
-            if (_defaultInstance == null) {
-                // The first instance constructed by any route becomes Default, but only one
-                // created through Default gets the close handler that resets it.
-                _defaultInstance = this;
-            }
         }
 
         #endregion
