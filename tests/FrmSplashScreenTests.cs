@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SplashScreenNoCancel.Tests {
     public class FrmSplashScreenTests {
-        #region "Jobs"
+        #region "What a caller does"
 
         [Fact]
         public void ShowsBackgroundImageAndLoadingMessage() {
@@ -66,7 +66,7 @@ namespace SplashScreenNoCancel.Tests {
 
         #endregion
 
-        #region "Rules"
+        #region "Default instance"
 
         [Fact]
         public void NewInstanceNeitherBecomesDefaultNorShowsCancel() {
